@@ -43,6 +43,10 @@ public class ChooseGirl : MScene {
 		Application.LoadLevel("Settings");
 	}
 	
+	void Update () {
+		OnUpdate ();
+	}
+
 	protected override void OnBackClick() {
 		base.OnBackClick ();
 		Application.LoadLevel ("Menu");

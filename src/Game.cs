@@ -81,6 +81,7 @@ public class Game : MScene {
 
 	public void HidePause()
 	{
+		getButton("PauseBtn").collider2D.enabled = true;
 		MApplication.instance.pause = false;
 		pause.active = false;
 	}

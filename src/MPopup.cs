@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class MPopup : MScene {
+
+	public GameObject back;
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class MyCfxScrip : MonoBehaviour {
+
+	public void play () {
+		GetComponent<ParticleSystem> ().Play ();
+	}
+}

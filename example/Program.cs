@@ -80,8 +80,9 @@ public static class Program {
 			}
 			foreach (string name in new[] { "win", "crash", "DownSnd", "UpSnd" }) add(name, false).AddComponent<AudioSource>().gameObject.AddComponent<MSound>();
 			add("body");
+			add("hair");
 			string[] parts = { "hair", "crown", "dress_short", "dress_long", "shoes" };
-			foreach (string part in parts) add(part).GetComponent<SpriteRenderer>().sprite = Resources.Load("art1/" + part + "_01") as Sprite;
+			for (int i = 1; i < 5; i++) add(parts[i]).GetComponent<SpriteRenderer>().sprite = Resources.Load("art1/" + parts[i] + "_01") as Sprite;
 			GameObject.Find("dress_long").renderer.enabled = false;
 			add("button_select", true, null, -2);
 			for (int i = 0; i < 5; i++) button(parts[i] + "Button", null, 2 * i - 4);

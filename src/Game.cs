@@ -119,7 +119,7 @@ public class Game : MScene {
 			getSound("win").play();
 			MApplication.instance.profile.setStars(MApplication.instance.currentLevel, stars);
 			// Progress is stored as the index of the next level.
-			MApplication.instance.profile.levels = MApplication.instance.currentLevel + 1;
+			MApplication.instance.profile.levels = System.Math.Max(MApplication.instance.profile.levels, MApplication.instance.currentLevel + 1);
 			
 		}
 		else

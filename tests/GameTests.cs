@@ -111,6 +111,8 @@ public class GameTests {
 		Program.load("Game");
 		run("Complete false 0");
 		Assert.Equal(("Try again!", 1, 7), (label(), plays("crash"), profile.levels));
+		run("Complete true 0");
+		Assert.Equal(7, profile.levels);
 	}
 
 	[Fact]

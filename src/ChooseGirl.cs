@@ -2,9 +2,6 @@ using UnityEngine;
 
 public class ChooseGirl : MScene {
 
-	public ChooseGirl() {
-	}
-	
 	// Use this for initialization
 	protected override void InitGui () {
 		base.InitGui ();
@@ -16,15 +13,15 @@ public class ChooseGirl : MScene {
 		};
 		getButton ("char1").onClick = delegate(MButton a) {
 			MApplication.instance.profile.level = 1;
-            moveSelect((Vector2)getButton("char1").transform.position);
+            moveSelect(getButton("char1").transform.position);
 		};
 		getButton ("char2").onClick = delegate(MButton a) {
 			MApplication.instance.profile.level = 2;
-            moveSelect((Vector2)getButton("char2").transform.position);
+            moveSelect(getButton("char2").transform.position);
 		};
 		getButton ("char3").onClick = delegate(MButton a) {
 			MApplication.instance.profile.level = 3;
-            moveSelect((Vector2)getButton("char3").transform.position);
+            moveSelect(getButton("char3").transform.position);
 		};
 		getButton ("ChooseBtn").onClick = delegate(MButton a) {
 			Application.LoadLevel("Game");
@@ -56,6 +53,6 @@ public class ChooseGirl : MScene {
         GameObject select = GameObject.Find("select");
         // The Vector2 round trip sets z to 0, so the highlight slides over 0.3 seconds to the
         // button's x and y at depth 0.
-        iTween.MoveTo(select, (Vector3)newPos, 0.3f);
+        iTween.MoveTo(select, newPos, 0.3f);
     }
 }

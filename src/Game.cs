@@ -160,8 +160,7 @@ public class Game : MScene {
 	private void changePart(string vect){
 		GameObject go = GameObject.Find(curBody);
 		// curBody must name a public field here, or GetField returns null.
-		object val = GetType().GetField(curBody).GetValue (this);
-		int curVal = (int) val;
+		int curVal = (int) GetType().GetField(curBody).GetValue (this);
 
 		if(vect.Equals("left")){
 			curVal--;

@@ -70,7 +70,7 @@ public class MFinish : MPopup {
 		{
 			// Star i appears i+1 seconds after this call, so a count of 3 shows stars at 1 s, 2 s
 			// and 3 s.
-			Invoke("showStar" , (float)(i+1));
+			Invoke("showStar" , i+1);
 		}
 	}
 

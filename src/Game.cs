@@ -157,15 +157,15 @@ public class Game : MScene {
 		iTween.MoveTo(select, newPos, 0.3f);
 	}
 
-	private void changePart(string vect){
+	private void changePart(string direction){
 		GameObject go = GameObject.Find(curBody);
 		// curBody must name a public field here, or GetField returns null.
 		int curVal = (int) GetType().GetField(curBody).GetValue (this);
 
-		if(vect.Equals("left")){
+		if(direction.Equals("left")){
 			curVal--;
 		}
-		if(vect.Equals("right")){
+		if(direction.Equals("right")){
 			curVal++;
 		}
 		// Wraps within 1..3. Left from 1 gives 3, and right from 3 gives 1.
